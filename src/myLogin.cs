@@ -63,6 +63,7 @@ public class myLogin
 				DBreturnGetCertStr = www4.text;
 				if (DBreturnGetCertStr [0] == '-') {
 						pubvar.myMsg = pubvar.StrTable [15];
+						yield break;
 				} else {
 						DBreturnGetCertStr = DBreturnGetCertStr.Substring (2, DBreturnGetCertStr.Length - 4);
 						rntCert = DBreturnGetCertStr.Split (","[0]);  //Get next table values, using "," as our seperator 
