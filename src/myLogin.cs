@@ -46,6 +46,10 @@ public class myLogin
 			form5.AddField ("email", pubvar.atxt2);
 			WWW www3 = new WWW (pubvar.LoginURL, form5);
 			yield return www3;
+			if (www3.error != null) {
+				pubvar.myMsg = pubvar.StrTable[71];
+				yield break;
+			}
 			DBreturnInvigilator = www3.text;
 			if (DBreturnInvigilator [0] == '-') {
 				if (DBreturnInvigilator [1] == '5') {
@@ -93,6 +97,10 @@ public class myLogin
 			yield break;
 		}
 		yield return www2;
+		if (www2.error != null || www2.text.Length < 15) {
+			pubvar.myMsg = pubvar.StrTable[71];
+			yield break;
+		}
 
 		
 		DBreturnStr = www.text ;

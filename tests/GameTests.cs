@@ -158,12 +158,12 @@ public class AccountLoginTests
 		return port;
 	}
 
-	static string Login (int port, string email, string password, string words)
+	static string Login (int port, string email, string password, string words, string clock = null)
 	{
 		Application.loadedLevelName = string.Empty;
 		pubvar.serverBaseAddr = "http://localhost:" + port + "/";
 		pubvar.LoginURL = pubvar.serverBaseAddr + "login";
-		pubvar.LoginURL2 = pubvar.serverBaseAddr + "servertime";
+		pubvar.LoginURL2 = clock ?? pubvar.serverBaseAddr + "servertime";
 		pubvar.getCertURL = pubvar.serverBaseAddr + "getcert";
 		Player.Load ("login");
 		pubvar.stringOfEmail = email;
@@ -193,9 +193,11 @@ public class AccountLoginTests
 	}
 
 	[Fact]
-	public void ServerNotRunningIsReported ()
+	public void ServerNotAnsweringIsReported ()
 	{
 		Assert.Equal (pubvar.StrTable [71], Login (FreePort (), "amy@example.com", "secret", "0 CERT1"));
+		Assert.Equal (pubvar.StrTable [71], Login (FreePort (), "amy@example.com", "secret", "2 CERT1 bob@example.com"));
+		Assert.Equal (pubvar.StrTable [71], Login (port, "amy@example.com", "secret", "0 CERT1", "http://localhost:" + FreePort () + "/servertime"));
 	}
 
 	[Fact]
