@@ -116,21 +116,13 @@ public class bargraph6 : MonoBehaviour
 	
 	// Populate graph with the scores for our series
 	void addSeriesWithData(){
-		float scoreL;
-		float scoreR;
-		float scoreS;
-		float scoreW;
-		float scoreSW;
-		float scoreO;
-		
 		// Add Listening series;
 		WMG_Series series = graph.addSeries();
 		series.lineScale = 0.1f;
 		series.pointColor = new Color(1, 0, 0, 1);
 		series.seriesName = pubvar.testTitles[1].Substring(0,3);
 		List<Vector2> lPoints = new List<Vector2>();
-		scoreL = pubvar.grphScores[1];
-		lPoints.Add( new Vector2(1, scoreL) );
+		lPoints.Add( new Vector2(1, pubvar.grphScores[1]) );
 		
 		series.pointValues = lPoints;
 		
@@ -139,8 +131,7 @@ public class bargraph6 : MonoBehaviour
 		series.pointColor = new Color(0, 1, 0, 1);	
 		series.seriesName = pubvar.testTitles[2].Substring(0,3);
 		List<Vector2> rPoints = new List<Vector2>();
-		scoreR = pubvar.grphScores[2];
-		rPoints.Add( new Vector2(1, scoreR) );
+		rPoints.Add( new Vector2(1, pubvar.grphScores[2]) );
 		
 		series.pointValues = rPoints;
 		
@@ -149,8 +140,7 @@ public class bargraph6 : MonoBehaviour
 		series.pointColor = new Color(0, 0, 1, 1);
 		series.seriesName = pubvar.testTitles[3].Substring(0,3);
 		List<Vector2> sPoints = new List<Vector2>();
-		scoreS = pubvar.grphScores[3];
-		sPoints.Add( new Vector2(1, scoreS ) );
+		sPoints.Add( new Vector2(1, pubvar.grphScores[3] ) );
 		
 		series.pointValues = sPoints;
 		
@@ -159,8 +149,7 @@ public class bargraph6 : MonoBehaviour
 		series.pointColor = new Color(1, 1, 0, 1);
 		series.seriesName = pubvar.testTitles[4].Substring(0,3);
 		List<Vector2> wPoints = new List<Vector2>();
-		scoreW = pubvar.grphScores[4];
-		wPoints.Add( new Vector2(1, scoreW ) );
+		wPoints.Add( new Vector2(1, pubvar.grphScores[4] ) );
 		
 		series.pointValues = wPoints;
 		
@@ -169,8 +158,7 @@ public class bargraph6 : MonoBehaviour
 		series.pointColor = new Color(1, 0, 1, 1);
 		series.seriesName = pubvar.testTitles[5].Substring(0,3);
 		List<Vector2> swPoints = new List<Vector2>();
-		scoreSW = pubvar.grphScores[5];
-		swPoints.Add( new Vector2(1, scoreSW ) );
+		swPoints.Add( new Vector2(1, pubvar.grphScores[5] ) );
 		
 		series.pointValues = swPoints;
 		
@@ -179,8 +167,7 @@ public class bargraph6 : MonoBehaviour
 		series.pointColor = new Color(0, 1, 1, 1);
 		series.seriesName = pubvar.testTitles[6].Substring(0,3);
 		List<Vector2> oPoints = new List<Vector2>();
-		scoreO = pubvar.grphScores[6];
-		oPoints.Add( new Vector2(1, scoreO ) );
+		oPoints.Add( new Vector2(1, pubvar.grphScores[6] ) );
 		series.pointValues = oPoints;
 	}
 }
