@@ -38,7 +38,7 @@ public class bargraph6 : MonoBehaviour
 		graph.transform.localScale = new Vector3(2.3f, 2.3f, 1);
 		
 		waitTime = new WaitForSeconds(2);
-		StartCoroutine (startTests());
+		StartCoroutine (setUpGraph());
 
 	}
 
@@ -50,7 +50,7 @@ public class bargraph6 : MonoBehaviour
 		}
 	}
 
-	IEnumerator startTests()
+	IEnumerator setUpGraph()
 	{
 		//Graph Values
 		//---------------------------------
@@ -93,10 +93,10 @@ public class bargraph6 : MonoBehaviour
 		addSeriesWithData();
 		
 		//---------------------------------
-		StartCoroutine(legendTests());
+		StartCoroutine(setUpLegend());
 	}
 	
-	IEnumerator legendTests(){
+	IEnumerator setUpLegend(){
 		// Change location, colors, width, and show legend
 		graph.legend.legendType = WMG_Legend.legendTypes.Bottom;
 		graph.legend.legendEntryWidth = 65;
