@@ -10,9 +10,9 @@ public class mainscenecode1 : MonoBehaviour
 	public Texture2D p2Texture;
 	public Texture2D emailTexture;
 	public Texture2D pwdTexture;
-	private int tmpTogg;
+	private int savePwdToggle;
 	myLogin xlogin = new myLogin();
-	private pubvar xxx = new pubvar();
+	private pubvar xpubvar = new pubvar();
 	private GUIStyle guiStyle = new GUIStyle();
 	private GUIStyle guiStyle2 = new GUIStyle();
 	private GUIStyle guiStyle3 = new GUIStyle();
@@ -24,18 +24,18 @@ public class mainscenecode1 : MonoBehaviour
 		Application.runInBackground = true;
 		pubvar.myinttmp = pubvar.myint;
 		pubvar.myScreenW = Screen.width;
-		xxx.AdjScale ();
+		xpubvar.AdjScale ();
 		pubvar.xmode = 0;
 		pubvar.stringOfEmail = PlayerPrefs.GetString ("PlayerEmail");
 		pubvar.stringOfPwd = PlayerPrefs.GetString ("stringOfPwd");
-		tmpTogg = 0;
+		savePwdToggle = 0;
 
-		pubvar.aa1 = xxx.MakeTex (2, 2, new Color32 (200, 200, 200, 255));
-		pubvar.aa2 = xxx.MakeTex (2, 2, new Color32 (243,246,250,255));
-		pubvar.aa3 = xxx.MakeTex (2, 2, new Color32 (227,238,252,255));
-		pubvar.aa4 = xxx.MakeTex (2, 2, new Color32 (236,230,222,255));
-		pubvar.aa5 = xxx.MakeTex (2, 2, new Color32 (242,242,242,255));
-		pubvar.aa6 = xxx.MakeTex (2, 2, new Color(0.0f,1.0f,0.0f,0.5f));
+		pubvar.aa1 = xpubvar.MakeTex (2, 2, new Color32 (200, 200, 200, 255));
+		pubvar.aa2 = xpubvar.MakeTex (2, 2, new Color32 (243,246,250,255));
+		pubvar.aa3 = xpubvar.MakeTex (2, 2, new Color32 (227,238,252,255));
+		pubvar.aa4 = xpubvar.MakeTex (2, 2, new Color32 (236,230,222,255));
+		pubvar.aa5 = xpubvar.MakeTex (2, 2, new Color32 (242,242,242,255));
+		pubvar.aa6 = xpubvar.MakeTex (2, 2, new Color(0.0f,1.0f,0.0f,0.5f));
 		guiStyle4.normal.background = pubvar.aa4;
 		guiStyle4.hover.background = pubvar.aa5;
 		guiStyle4.active.background = pubvar.aa3;
@@ -108,8 +108,8 @@ public class mainscenecode1 : MonoBehaviour
 		guiStyle3.alignment = TextAnchor.MiddleCenter;
 		if (GUI.Button (new Rect (90, 600, 200, 50), pubvar.StrTable [8],guiStyle3)) {
 				PlayerPrefs.SetString ("PlayerEmail", pubvar.stringOfEmail);
-				PlayerPrefs.SetInt ("SavePwd", tmpTogg);
-				if (tmpTogg != 0) {
+				PlayerPrefs.SetInt ("SavePwd", savePwdToggle);
+				if (savePwdToggle != 0) {
 						PlayerPrefs.SetString ("stringOfPwd", pubvar.stringOfPwd);
 				} else {
 						PlayerPrefs.DeleteKey ("stringOfPwd");
