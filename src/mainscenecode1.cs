@@ -150,8 +150,7 @@ public class mainscenecode1 : MonoBehaviour
 	private IEnumerator PlaySingleSound ()
 	{
 
-		AudioSource yaudio = GetComponent<AudioSource> ();
-		yaudio = (AudioSource)gameObject.AddComponent ("AudioSource");
+		AudioSource yaudio = (AudioSource)gameObject.AddComponent ("AudioSource");
 		string soundFile = "How are you doing today";
 		yaudio.clip = (AudioClip)Resources.Load ("voices/" + soundFile);
 		yaudio.Play ();
